@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BrickSwapSlot : SwapPuzzleSlot {
+
+    protected override void Start()
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class EndFinalLevel : EndLevel {
+
+    public RectTransform EndScreen;
+    protected override void LoadLevel()
+    {
+        OnLevelEnd.method();
+        Scene currentScene = SceneManager.GetActiveScene();
+        Singleton<Config>.Instance.SaveCurrentLevel();
+        Singleton<Config>.Instance.CurrentLevel = LoadSpecificScene;
+        SoundPull.EndLevelSound();
+        MenuController m = FindObjectOfType<MenuController>();
+        m.SetScreen(EndScreen);
+        gameObject.SetActive(false);
+    }
+}

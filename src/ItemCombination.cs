@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ItemCombination : MonoBehaviour
+{
+    public List<InventoryItem> combination;  
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class MagnetSlot : MonoBehaviour {
+	[HideInInspector]
+	public MagnetPuzzleController controller;
+	public GameObject magnet;
+	public MagnetColor currentColor;
+	public AudioClip sound;
+
+	public Sprite GetSprite() {
+		return magnet.GetComponent<SpriteRenderer> ().sprite;
+	}
+
+	public void Swap(MagnetSlot slot) {
+		MagnetSlot temp = new MagnetSlot ();
+		temp.magnet = this.magnet;
+		temp.currentColor = this.currentColor;
+		this.magnet = slot.magnet;
+		this.currentColor = slot.currentColor;
+		this.magnet.transform.position = transform.position;
+
+		slot.magnet = temp.magnet;
+		slot.currentColor = temp.currentColor;
+		slot.magnet.transform.position = slot.transform.position;
+	}
+
+	void Start () {
+		magnet.transform.position = transform.position;
+	}
+	
+	void Update () {
+	}
+
+	void OnMouseDown() {
+		if (UIClick.IsPointerOverUIObject ())
+			return;
+
+		if (sound != null)
+			Singleton<SoundPull>.Instance.PlaySound (sound);
+
+		controller.OnSlotClicked (this);
+	}
+
+	public enum MagnetColor
+	{
+		Blue,
+		Green,
+		Red,
+		Violet,
+		Yellow
+	}
+}
