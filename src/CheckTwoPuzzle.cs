@@ -66,7 +66,7 @@ public class CheckTwoPuzzle : MonoBehaviour {
         {
             SoundPull.Instance.PlaySound(sound);
         }
-        OnPuzzlesSolved.method();
+        OnPuzzlesSolved.method.Invoke();
 
     }
 }

@@ -50,7 +50,7 @@ public class DrillController : MonoBehaviour {
         }
         if (OnPuzzleSolved != null)
         {
-            OnPuzzleSolved.method();
+            OnPuzzleSolved.method.Invoke();
         }
     }
 }

@@ -6,7 +6,7 @@ public class EndFinalLevel : EndLevel {
     public RectTransform EndScreen;
     protected override void LoadLevel()
     {
-        OnLevelEnd.method();
+        OnLevelEnd.method.Invoke();
         Scene currentScene = SceneManager.GetActiveScene();
         Singleton<Config>.Instance.SaveCurrentLevel();
         Singleton<Config>.Instance.CurrentLevel = LoadSpecificScene;

@@ -25,7 +25,7 @@ public class EndLevel : MonoBehaviour {
 
     protected virtual void LoadLevel()
     {
-        OnLevelEnd.method();
+        OnLevelEnd.method.Invoke();
         Scene currentScene = SceneManager.GetActiveScene();
         Singleton<Config>.Instance.SaveCurrentLevel();
         Singleton<Config>.Instance.CurrentLevel = LoadSpecificScene;

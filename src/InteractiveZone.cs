@@ -75,7 +75,7 @@ public class InteractiveZone : MonoBehaviour {
 
 
             if(OnZoneClicked.method != null)
-                OnZoneClicked.method();
+                OnZoneClicked.method.Invoke();
         }         
     }
 }

@@ -54,7 +54,7 @@ public class InventoryController : MonoBehaviour {
                                 _selectedSlot = null;
                                 _selectedSlot = GetFreeSlot();
                                 _selectedSlot.InsertItem(c.combination[2].gameObject);
-                                c.combination[2].OnItemCollected.method();
+                                c.combination[2].OnItemCollected.method.Invoke();
                                 _selectedSlot.SetSelected(false);
                                 _selectedSlot = null;
                                 gameController.selectedItemIcon = null;

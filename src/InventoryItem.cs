@@ -52,13 +52,13 @@ public class InventoryItem : MonoBehaviour {
         if (requiredItem == null)
         {
             AttachToSlot2D();
-            OnItemCollected.method();
+            OnItemCollected.method.Invoke();
         }
             
         else if (_gameController.selectedItemIcon == requiredItem.InventoryIcon){
             _gameController.inventoryController.UseSelectedItemInSlot();
             AttachToSlot2D();
-            OnItemCollected.method();
+            OnItemCollected.method.Invoke();
         }
             
     }

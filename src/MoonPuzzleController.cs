@@ -77,7 +77,7 @@ public class MoonPuzzleController : MonoBehaviour {
         {
             SoundPull.Instance.PlaySound(sound);
         }
-        OnPuzzleSolved.method();
+        OnPuzzleSolved.method.Invoke();
         Debug.Log("Done!");
     }
 }

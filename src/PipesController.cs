@@ -146,6 +146,6 @@ public class PipesController : MonoBehaviour {
         {
             SoundPull.Instance.PlaySound(winSound);
         }
-        OnPuzzleSolved.method();
+        OnPuzzleSolved.method.Invoke();
     }
 }

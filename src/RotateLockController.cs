@@ -64,7 +64,7 @@ public class RotateLockController : MonoBehaviour, IResetable
             }
             Debug.Log("Done!");
             done = true;
-            OnPuzzleSolved.method();
+            OnPuzzleSolved.method.Invoke();
         }
 
     }

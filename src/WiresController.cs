@@ -170,7 +170,7 @@ public class WiresController : MonoBehaviour
             {
                 SoundPull.Instance.PlaySound(WinSound);
             }
-            OnPuzzleSolved.method();
+            OnPuzzleSolved.method.Invoke();
             Debug.Log("Done!");
         }
     }

@@ -30,7 +30,7 @@ public class ZoomZone : MonoBehaviour {
         }
         if (OnZoneClicked.method != null)
         {
-            OnZoneClicked.method();
+            OnZoneClicked.method.Invoke();
         }
         gameController.SetZoom(zoom,this);
     }

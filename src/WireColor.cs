@@ -1,0 +1,6 @@
+public enum WireColor
+{
+    White,
+    Red,
+    Blue
+}
