@@ -16,6 +16,7 @@ public static class World
         GooglePlayGames.PlayGamesPlatform.Steps.Clear();
         MenuController.SheduledScreen = MenuController.MenuScreen.Empty;
         EndLevel.IndexOfLevelToLoad = 0;
+        Purchaser.Instance.OnInitialized(null, null);
         Engine.AddScene(0, "Menu", MenuScene.Build);
         for (int i = 1; i <= 18; i++) Engine.AddScene(i, "Level" + i, () => MenuScene.Add<Camera>("Main Camera", null));
     }

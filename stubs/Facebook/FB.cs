@@ -22,12 +22,12 @@ namespace Facebook.Unity
 
         public static void ActivateApp()
         {
-            Console.WriteLine("FB.ActivateApp");
+            UnityEngine.Debug.Log("FB.ActivateApp");
         }
 
         public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
         {
-            Console.WriteLine("FB.LogPurchase: " + logPurchase + " " + currency);
+            UnityEngine.Debug.Log("FB.LogPurchase: " + logPurchase + " " + currency);
         }
     }
 }

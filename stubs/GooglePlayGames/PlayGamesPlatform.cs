@@ -56,7 +56,7 @@ namespace GooglePlayGames
 
         public void ShowAchievementsUI()
         {
-            Console.WriteLine("PlayGames: achievements UI shown");
+            UnityEngine.Debug.Log("PlayGames: achievements UI shown");
         }
     }
 }

@@ -50,7 +50,7 @@ public class IronSource
     public void showInterstitial(string placementName)
     {
         interstitialLoaded = false;
-        Console.WriteLine("ironSource: interstitial shown");
+        UnityEngine.Debug.Log("ironSource: interstitial shown");
         if (IronSourceEvents.onInterstitialAdClosedEvent != null) IronSourceEvents.onInterstitialAdClosedEvent();
     }
 
@@ -61,7 +61,7 @@ public class IronSource
 
     public void showRewardedVideo(string placementName)
     {
-        Console.WriteLine("ironSource: rewarded video shown");
+        UnityEngine.Debug.Log("ironSource: rewarded video shown");
         if (IronSourceEvents.onRewardedVideoAdClosedEvent != null) IronSourceEvents.onRewardedVideoAdClosedEvent();
     }
 

@@ -110,7 +110,7 @@ namespace UnityEngine.Purchasing
 
             public void RestoreTransactions(Action<bool> callback)
             {
-                Console.WriteLine("Store: restore asked, nothing to restore");
+                UnityEngine.Debug.Log("Store: restore asked, nothing to restore");
                 callback(true);
             }
         }
