@@ -65,7 +65,14 @@ public static class MenuScene
         handler.mixer = new AudioMixer();
         handler.levels = Levels;
 
-        MenuController menu = Add<MenuController>("Canvas", root.transform);
+        Menu(root.transform);
+        root.SetActive(true);
+    }
+
+    /// <summary>The menu canvas with its screens, as the menu and the levels hold it.</summary>
+    public static MenuController Menu(Transform parent)
+    {
+        MenuController menu = Add<MenuController>("Canvas", parent);
         Transform canvas = menu.transform;
         menu.mainSreen = Add<RectTransform>("Main", canvas, false);
         menu.loadingScreen = Add<RectTransform>("Loading", canvas, false);
@@ -110,7 +117,7 @@ public static class MenuScene
         select.levelList = Levels;
         select.leftButton = Add<Button>("Left", menu.levelSelect).GetComponent<RectTransform>();
         select.rightButton = Add<Button>("Right", menu.levelSelect).GetComponent<RectTransform>();
-        select.walkThroughController = Add<WalkthroughController>("Walkthrough", root.transform);
+        select.walkThroughController = Add<WalkthroughController>("Walkthrough", menu.levelSelect);
         for (int i = 0; i < 3; i++)
         {
             LevelSlot slot = Add<LevelSlot>("Slot" + i, menu.levelSelect);
@@ -129,7 +136,6 @@ public static class MenuScene
         moreGames.DataPrefix = "game1";
         moreGames.CaptionText = Add<Text>("Caption", menu.moreGames);
         moreGames.BannerImage = Add<Image>("Banner", menu.moreGames);
-
-        root.SetActive(true);
+        return menu;
     }
 }

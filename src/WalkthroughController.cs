@@ -35,9 +35,9 @@ public class WalkthroughController : MonoBehaviour
             return;
         Debug.Log("IsOpening = false");
         isOpening = true;
-        // Reset on each press, so a null or empty ID leaves videoID empty instead of keeping the
-        // previous level's id.
-        videoID = string.Empty;
+        // Reset on each press, so a null or empty ID opens the default video instead of keeping
+        // the previous level's id.
+        videoID = "4DKZ-JFl57A";
         if (ID != null && ID != string.Empty)
         {
             videoID = ID;

@@ -18,7 +18,7 @@ public static class World
         EndLevel.IndexOfLevelToLoad = 0;
         Purchaser.Instance.OnInitialized(null, null);
         Engine.AddScene(0, "Menu", MenuScene.Build);
-        for (int i = 1; i <= 18; i++) Engine.AddScene(i, "Level" + i, () => MenuScene.Add<Camera>("Main Camera", null));
+        for (int i = 1; i <= 18; i++) Engine.AddScene(i, "Level" + i, BuildLevel);
     }
 
     /// <summary>Loads scene 0 in a fresh world and runs its first frames.</summary>
@@ -26,6 +26,51 @@ public static class World
     {
         Reset();
         return Load(0);
+    }
+
+    /// <summary>A level scene: camera, main view, HUD, an inventory of four slots and the in-level menu.</summary>
+    public static void BuildLevel()
+    {
+        GameObject root = Make("Level", null, false);
+        Add<Camera>("Main Camera", root.transform);
+        GameController game = Add<GameController>("GameController", root.transform);
+        game.mainZoom = Make("Main", root.transform, false);
+        UIController ui = Add<UIController>("UI", root.transform);
+        ui.backButton = Add<Button>("Back", ui.transform, false);
+        ui.moreGamesButton = Add<Button>("MoreGames", ui.transform);
+        ui.rightSide = Add<RectTransform>("RightSide", ui.transform);
+        ui.widePanel = Add<RectTransform>("WidePanel", ui.transform, false);
+        ui.tutorial = Add<RectTransform>("Tutorial", ui.transform);
+        ui.level = Add<Text>("LevelText", ui.transform);
+        game.controllerUI = ui;
+        InventoryController inventory = Add<InventoryController>("Inventory", root.transform);
+        inventory.Slots = new InventorySlot[4];
+        for (int i = 0; i < 4; i++)
+        {
+            InventorySlot slot = Add<InventorySlot>("Slot" + i, inventory.transform);
+            slot.Icon = Add<Image>("Icon", slot.transform);
+            slot.Selector = Add<Image>("Selector", slot.transform);
+            slot.text = Add<Text>("Text", slot.transform);
+            inventory.Slots[i] = slot;
+        }
+        game.inventoryController = inventory;
+        MenuScene.Menu(root.transform);
+        root.SetActive(true);
+    }
+
+    /// <summary>Loads a level scene in a fresh world and runs its first frames.</summary>
+    public static GameController Level(int buildIndex = 1)
+    {
+        Reset();
+        Load(buildIndex);
+        return Object.FindObjectOfType<GameController>();
+    }
+
+    /// <summary>A click on the object, as the host's input sends it.</summary>
+    public static void Click(Component c)
+    {
+        c.SendMessage("OnMouseDown");
+        c.SendMessage("OnMouseUp");
     }
 
     public static MenuController Load(int buildIndex)
