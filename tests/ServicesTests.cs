@@ -206,3 +206,39 @@ public class BetweenLevelsTests
         Assert.True(Engine.RunUntil(() => menu == null && World.Active(Object.FindObjectOfType<MenuController>().moreGames)));
     }
 }
+
+public class AdsTests
+{
+    [Fact]
+    public void BannerInLevelsHiddenOnScreensAndPauseReachesTheSdk()
+    {
+        MenuController menu = World.Menu();
+        menu.SetScreen(menu.options);
+        Assert.False(IronSource.Agent.BannerVisible);
+        World.Load(1);
+        Assert.True(IronSource.Agent.BannerVisible);
+
+        MelvedexAdsManager.Instance.SendMessage("OnApplicationPause", true);
+        Assert.True(IronSource.Agent.Paused);
+        MelvedexAdsManager.Instance.SendMessage("OnApplicationPause", false);
+        Assert.False(IronSource.Agent.Paused);
+
+        bool closed = false;
+        MelvedexAdsManager.Instance.ShowRewardedVideo(() => closed = true);
+        Assert.True(closed);
+        Assert.Contains("ironSource: rewarded video shown", Engine.Log);
+    }
+
+    [Fact]
+    public void PaidPlayersLoadLevelsWithoutAnAd()
+    {
+        World.Menu();
+        PaidStore.Open();
+        Purchaser.Instance.PurchaseItem(Purchaser.DisableAds);
+        Singleton<SceneLoader>.Instance.LoadLevelAsync(6, true);
+        Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 6);
+        Assert.DoesNotContain("Showing Rewarded Video", Engine.Log);
+        World.Load(1);
+        Assert.False(IronSource.Agent.BannerVisible);
+    }
+}

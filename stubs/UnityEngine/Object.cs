@@ -144,6 +144,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            if (type.IsInstanceOfType(transform)) return transform;
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             Serializer.Fill(c);
