@@ -33,7 +33,7 @@ public static class Puzzle
 
     public static SpriteRenderer Renderer(GameObject view, Sprite sprite = null)
     {
-        return Part<SpriteRenderer>(view, sprite);
+        return Part<Transform>(view, sprite).GetComponent<SpriteRenderer>();
     }
 
     public static GameObject Off()
