@@ -102,6 +102,7 @@ public static class World
 
     public static int Count<T>() where T : Component
     {
-        return Object.FindObjectOfType<T>() == null ? 0 : Object.FindObjectOfType<T>().GetComponents<T>().Length;
+        T found = Object.FindObjectOfType<T>();
+        return found == null ? 0 : found.GetComponents<T>().Length;
     }
 }

@@ -31,8 +31,8 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             if (clip == null) return;
-            playing = playing && isPlaying;
-            playingUntil = playing ? System.Math.Max(playingUntil, Time.time + clip.length) : Time.time + clip.length;
+            float end = Time.time + clip.length;
+            playingUntil = isPlaying ? System.Math.Max(playingUntil, end) : end;
             playing = true;
         }
     }

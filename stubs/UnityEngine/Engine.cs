@@ -131,26 +131,37 @@ namespace UnityEngine
             builders[buildIndex]();
         }
 
+        static Dictionary<(Type, string, bool), MethodInfo> messages = new Dictionary<(Type, string, bool), MethodInfo>();
+
+        // The message's method on the class or its nearest base class, looked up once per class.
+        static MethodInfo FindMessage(Type type, string methodName, bool withValue)
+        {
+            MethodInfo m;
+            if (messages.TryGetValue((type, methodName, withValue), out m)) return m;
+            for (Type t = type; t != null && m == null; t = t.BaseType)
+            {
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(x => x.Name == methodName && x.GetParameters().Length <= 1)
+                    .OrderByDescending(x => x.GetParameters().Length == (withValue ? 1 : 0))
+                    .FirstOrDefault();
+            }
+            messages[(type, methodName, withValue)] = m;
+            return m;
+        }
+
         internal static void Send(Component target, string methodName, object value = null)
         {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            MethodInfo m = FindMessage(target.GetType(), methodName, value != null);
+            if (m == null) return;
+            try
             {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(x => x.Name == methodName && x.GetParameters().Length <= 1)
-                    .OrderByDescending(x => x.GetParameters().Length == (value == null ? 0 : 1))
-                    .FirstOrDefault();
-                if (m == null) continue;
-                try
-                {
-                    object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value });
-                    IEnumerator routine = result as IEnumerator;
-                    if (routine != null) StartCoroutine((MonoBehaviour)target, routine);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException);
-                }
-                return;
+                object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value });
+                IEnumerator routine = result as IEnumerator;
+                if (routine != null) StartCoroutine((MonoBehaviour)target, routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
             }
         }
 
@@ -164,11 +175,12 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            if (c.owner == null || !c.owner.gameObject.activeInHierarchy)
+            if (c.owner == null)
             {
-                if (c.owner == null) Finish(c);
+                Finish(c);
                 return;
             }
+            if (!c.owner.gameObject.activeInHierarchy) return;
             while (c.stack.Count > 0)
             {
                 if (!Ready(c.waiting)) return;
