@@ -1,7 +1,8 @@
 /*
  * Talks to the ironSource agent for MelvedexAdsManager: Init starts the SDK with the app key and
- * loads a bottom banner and an interstitial. ShowInterstitial and ShowRewardedVideo keep the
- * caller's callback and run it when the ad's closed event arrives.
+ * loads a bottom banner and an interstitial. The banner stays hidden until DisplayBanner asks for
+ * it. ShowInterstitial and ShowRewardedVideo keep the caller's callback and run it when the ad's
+ * closed event arrives.
  */
 using System;
 using UnityEngine;
@@ -36,6 +37,7 @@ public class IronSourceManager : MonoBehaviour
         IronSourceEvents.onRewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
         IronSource.Agent.init(AppKey);
         IronSource.Agent.loadBanner(IronSourceBannerSize.BANNER, IronSourceBannerPosition.BOTTOM);
+        IronSource.Agent.hideBanner();
         IronSource.Agent.loadInterstitial();
     }
 

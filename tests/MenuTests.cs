@@ -98,5 +98,14 @@ public class OptionsAndScreensTests
         menu.BackToPreviousScreen();
         menu.BackToPreviousScreen();
         Assert.False(IronSource.Agent.BannerVisible);
+
+        World.Reset();
+        PlayerPrefs.SetInt(Purchaser.DisableAds.ProductId, 1);
+        menu = World.Load(0);
+        Assert.False(IronSource.Agent.BannerVisible);
+        menu.BackToPreviousScreen();
+        Assert.False(IronSource.Agent.BannerVisible);
+        World.Load(1);
+        Assert.False(IronSource.Agent.BannerVisible);
     }
 }

@@ -213,6 +213,7 @@ public class AdsTests
     public void BannerInLevelsHiddenOnScreensAndPauseReachesTheSdk()
     {
         MenuController menu = World.Menu();
+        Assert.False(IronSource.Agent.BannerVisible);
         menu.SetScreen(menu.options);
         Assert.False(IronSource.Agent.BannerVisible);
         World.Load(1);
