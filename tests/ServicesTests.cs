@@ -2,6 +2,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -131,6 +133,12 @@ public class WalkthroughTests
         select.OpenWalkthrough(select.Slots[0]);
         Assert.True(World.Active(menu.BonusScreen));
         Assert.Equal(2, Engine.OpenedUrls.Count);
+
+        using RSA key = RSA.Create(2048);
+        X509Certificate2 untrusted = new CertificateRequest("CN=untrusted", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1).CreateSelfSigned(System.DateTimeOffset.Now.AddDays(-1), System.DateTimeOffset.Now.AddDays(1));
+        using X509Chain chain = new X509Chain();
+        chain.Build(untrusted);
+        Assert.False(select.walkThroughController.MyRemoteCertificateValidationCallback(null, untrusted, chain, System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors));
     }
 }
 
