@@ -128,9 +128,7 @@ public class LevelParser : MonoBehaviour {
 
     void DeleteSpriteRenderers() {
         foreach (SpriteRenderer sprite in gameObject.GetComponentsInChildren<SpriteRenderer>(true)) {
-            // Unlike the other checks, this one is case-sensitive, so only names with lowercase
-            // mask match.
-            if (sprite.gameObject.name.Contains("mask")) {
+            if (sprite.gameObject.name.ToLower().Contains("mask")) {
                 if (!sprite.gameObject.GetComponent<BoxCollider2D>()) {
                     sprite.gameObject.AddComponent<BoxCollider2D>();
                 }

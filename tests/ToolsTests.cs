@@ -27,10 +27,8 @@ public class ToolsTests
         Assert.Equal(new[] { deskMask, doorMask }, handler.maskList);
         Assert.Equal(new[] { item }, handler.itemList);
         Assert.Null(deskMask.GetComponent<InteractiveZone>());
-        Assert.NotNull(deskMask.GetComponent<SpriteRenderer>());
-        Assert.Null(doorMask.GetComponent<SpriteRenderer>());
-        Assert.NotNull(doorMask.GetComponent<BoxCollider2D>());
-        Assert.NotNull(drawerMask.GetComponent<BoxCollider2D>());
+        foreach (GameObject mask in new[] { deskMask, doorMask, drawerMask })
+            Assert.True(mask.GetComponent<SpriteRenderer>() == null && mask.GetComponent<BoxCollider2D>() != null);
         Assert.True(main.gameObject.activeSelf && background.activeSelf && startItem.activeSelf && deskMask.activeSelf);
         Assert.False(item.activeSelf || desk.gameObject.activeSelf || drawerMask.activeSelf);
         Assert.Single(deskMask.GetComponents<ZoomZone>());
