@@ -68,6 +68,7 @@ public class MultipleStateClick : MonoBehaviour
         }
         else
         {
+            bool matched = false;
             for (int i = 0; i < requiredItems.Count; ++i)
             {
                 if (requiredItems[i] == null || _gameController.selectedItemIcon == requiredItems[i].InventoryIcon)
@@ -77,8 +78,13 @@ public class MultipleStateClick : MonoBehaviour
                     {
                         _gameController.inventoryController.UseSelectedItemInSlot();
                     }
+                    matched = true;
                     break;
                 }
+            }
+            if (!matched)
+            {
+                return;
             }
 
             if (sound != null)

@@ -260,9 +260,10 @@ public class InteractiveZoneTests
     public void MultipleStateClickEnablesTheMatchOrHandsTheClickOn()
     {
         GameController game = World.Level();
-        InventoryItem red = InventoryTests.Show(InventoryTests.Item("red")), blue = InventoryTests.Show(InventoryTests.Item("blue"));
+        InventoryItem red = InventoryTests.Show(InventoryTests.Item("red")), blue = InventoryTests.Show(InventoryTests.Item("blue")), green = InventoryTests.Show(InventoryTests.Item("green"));
         World.Click(red);
         World.Click(blue);
+        World.Click(green);
         GameObject redState = World.Make("Red", null, false), blueState = World.Make("Blue", null, false);
         GameObject go = World.Make("Socket", null, false);
         go.AddComponent<BoxCollider2D>();
@@ -274,6 +275,8 @@ public class InteractiveZoneTests
         go.SetActive(true);
         Engine.Frame();
 
+        World.Click(socket);
+        game.inventoryController.Slots[2].OnSlotClicked();
         World.Click(socket);
         Assert.Equal(0, clicks);
         game.inventoryController.Slots[1].OnSlotClicked();
