@@ -124,6 +124,7 @@ public class ClockController : MonoBehaviour, IResetable
         {
             line.highlight.SetActive(false);
         }
+        solved = true;
     }
 
     #endregion

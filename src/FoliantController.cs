@@ -38,7 +38,7 @@ public class FoliantController : MonoBehaviour {
 		}
 
 		for (int i = 0; i < foliants.Count; i++) {
-			int index = Random.Range (0, allComb.Count - 1);
+			int index = Random.Range (0, allComb.Count);
 			letters [i].GetComponent<SpriteRenderer> ().sprite = allComb[index].letter;
 			colors [i].GetComponent<SpriteRenderer> ().sprite = allComb[index].color;
 			allComb.RemoveAt (index);

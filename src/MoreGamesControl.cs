@@ -141,7 +141,7 @@ public class MoreGamesControl : MonoBehaviour
 
 #endif
 
-#if UNITY_EDITOR
+#if UNITY_EDITOR && !UNITY_ANDROID
 		Application.OpenURL(URL_Android);
 
 		Debug.Log("Opening Android URL for MOREGAMES");

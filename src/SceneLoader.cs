@@ -48,6 +48,7 @@ public class SceneLoader : Singleton<SceneLoader>
 
     private void SetLoading (Scene scene, LoadSceneMode loadSceneMode)
     {
+        SceneManager.sceneLoaded -= SetLoading;
         loading = false;
         visible = false;
         sceneLoading.allowSceneActivation = true;
