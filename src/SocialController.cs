@@ -43,7 +43,7 @@ public class SocialController
 
 	public static void ReportProgress(string id)
 	{
-		((PlayGamesPlatform)PlayGamesPlatform.Instance)
+		PlayGamesPlatform.Instance
 			.ReportProgress(id, 100, (result) => {
 				Debug.Log(result ? "Reported achievement" : "Failed to report achievement");
 			});
@@ -51,7 +51,7 @@ public class SocialController
 
 	public static void IncrementAchievement(string id, int steps)
 	{
-		((PlayGamesPlatform)PlayGamesPlatform.Instance)
+		PlayGamesPlatform.Instance
 			.IncrementAchievement(id, steps, (result) => {
 				Debug.Log(result ? "Reported achievement" : "Failed to report achievement");
 			});
@@ -69,8 +69,8 @@ public class SocialController
 	{
 		// Without an authenticated user the UI call is skipped and only a log line is written, so
 		// callers that need the screen should go through LogInAndShowAchievements.
-		if (((PlayGamesPlatform)PlayGamesPlatform.Instance).localUser.authenticated) {
-			((PlayGamesPlatform)PlayGamesPlatform.Instance).ShowAchievementsUI ();
+		if (PlayGamesPlatform.Instance.localUser.authenticated) {
+			PlayGamesPlatform.Instance.ShowAchievementsUI ();
 		} else {
 			Debug.Log ("Cannot show Achievements, not logged in");
 		}
