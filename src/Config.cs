@@ -72,8 +72,7 @@ public class Config : Singleton<Config>{
 
     public void ToggleMusic(bool value)
     {
-        float value1 = value ? 0f : -80f;
-        mixer.SetFloat("Music", value1);
+        mixer.SetFloat("Music", value ? 0f : -80f);
         PlayerPrefs.SetInt("Music", value ? 1 : 0);
         music = value;
     }
@@ -86,8 +85,7 @@ public class Config : Singleton<Config>{
 
     public void ToggleSound(bool value)
     {
-        float value1 = value ? 0f : -80f;
-        mixer.SetFloat("Sound FX", value1);
+        mixer.SetFloat("Sound FX", value ? 0f : -80f);
 
         PlayerPrefs.SetInt("Sound", value ? 1 : 0);  //save setting
         sound = value;

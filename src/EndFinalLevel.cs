@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public class EndFinalLevel : EndLevel {
 
@@ -7,7 +6,6 @@ public class EndFinalLevel : EndLevel {
     protected override void LoadLevel()
     {
         OnLevelEnd.method.Invoke();
-        Scene currentScene = SceneManager.GetActiveScene();
         Singleton<Config>.Instance.SaveCurrentLevel();
         Singleton<Config>.Instance.CurrentLevel = LoadSpecificScene;
         SoundPull.EndLevelSound();

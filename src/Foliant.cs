@@ -16,7 +16,6 @@ public class Foliant : MonoBehaviour {
 	}
 
 	public static void Swap(Foliant selected, Foliant Selectable) {
-		Transform tempTransform = selected._trans;
 		GameObject tempBack = selected._background;
 		GameObject tempLetter = selected._letter;
 		
