@@ -12,15 +12,14 @@ public class MagnetSlot : MonoBehaviour {
 	}
 
 	public void Swap(MagnetSlot slot) {
-		MagnetSlot temp = new MagnetSlot ();
-		temp.magnet = this.magnet;
-		temp.currentColor = this.currentColor;
+		GameObject tempMagnet = this.magnet;
+		MagnetColor tempColor = this.currentColor;
 		this.magnet = slot.magnet;
 		this.currentColor = slot.currentColor;
 		this.magnet.transform.position = transform.position;
 
-		slot.magnet = temp.magnet;
-		slot.currentColor = temp.currentColor;
+		slot.magnet = tempMagnet;
+		slot.currentColor = tempColor;
 		slot.magnet.transform.position = slot.transform.position;
 	}
 

@@ -15,11 +15,10 @@ public class MoonSlot : MonoBehaviour {
 
     public void Swap(MoonSlot slot)
     {
-        MoonSlot temp = new MoonSlot();
-        temp.moon = this.moon;
+        GameObject tempMoon = this.moon;
         this.moon = slot.moon;
         moon.transform.position = transform.position;
-        slot.moon = temp.moon;
+        slot.moon = tempMoon;
         slot.moon.transform.position = slot.transform.position;
     }
     // Use this for initialization

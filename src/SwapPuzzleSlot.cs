@@ -15,12 +15,11 @@ public class SwapPuzzleSlot : MonoBehaviour
 
     public virtual void Swap(SwapPuzzleSlot slot)
     {
-        SwapPuzzleSlot tempSlot = new SwapPuzzleSlot();
-        tempSlot.swapObject = this.swapObject;
+        GameObject tempObject = this.swapObject;
         this.swapObject = slot.swapObject;
         this.swapObject.transform.position = this.transform.position;
 
-        slot.swapObject = tempSlot.swapObject;
+        slot.swapObject = tempObject;
         slot.swapObject.transform.position = slot.transform.position;
     }
 

@@ -2,14 +2,13 @@ using UnityEngine;
 
 public class TablePlateSlot : SwapPuzzleSlot {
 	public override void Swap(SwapPuzzleSlot slot) {
-		SwapPuzzleSlot temp = new SwapPuzzleSlot ();
-		temp.swapObject = this.swapObject;
+		GameObject tempObject = this.swapObject;
 		Vector3 tempPos = slot.swapObject.transform.position;
 		Quaternion tempRotation = slot.swapObject.transform.rotation;
 		this.swapObject = slot.swapObject;
-		this.swapObject.transform.position = temp.swapObject.transform.position;
-		this.swapObject.transform.rotation = temp.swapObject.transform.rotation;
-		slot.swapObject = temp.swapObject;
+		this.swapObject.transform.position = tempObject.transform.position;
+		this.swapObject.transform.rotation = tempObject.transform.rotation;
+		slot.swapObject = tempObject;
 		slot.swapObject.transform.position = tempPos;
 		slot.swapObject.transform.rotation = tempRotation;
 	}
