@@ -174,16 +174,16 @@ public class WalkthroughController : MonoBehaviour
         {
             return;
         }
-        var args = query.Length;
+        var length = query.Length;
         int start = 0;
         bool first = true;
         // Each pass scans from start to the next ampersand and records the first equals sign as
         // the start of the value.
-        while (start <= args)
+        while (start <= length)
         {
             var valueStart = -1;
             int index = -1;
-            for (int k = start; k < args; k++)
+            for (int k = start; k < length; k++)
             {
                 if ((valueStart == -1) && (query[k] == '='))
                 {
