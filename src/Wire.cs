@@ -39,11 +39,11 @@ public class Wire : MonoBehaviour
 
     public void OnWireClick()
     {
-        bool overCacheBool = left;
+        bool oldLeft = left;
         left = bot;
         bot = right;
         right = up;
-        up = overCacheBool;
+        up = oldLeft;
         Vector3 rotation = gameObject.transform.rotation.eulerAngles;
         rotation.z -= 90;
         gameObject.transform.eulerAngles = rotation;
